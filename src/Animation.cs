@@ -15,4 +15,8 @@ namespace Blockey
         {
         }
     }
+
+    class aniSection
+    {
+    }
 }

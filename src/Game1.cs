@@ -4,8 +4,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 namespace Blockey
 {
@@ -261,9 +259,9 @@ namespace Blockey
             GraphicsDevice.Clear(Color.DarkSlateGray);
 
             // With FrontToBack sorting, each sprite's layerDepth decides what draws on top, not
-            // the order of the draw calls. SaveStateMode.None leaves the device state as the batch
-            // set it.
-            spriteBatch.Begin(SpriteBlendMode.AlphaBlend, SpriteSortMode.FrontToBack, SaveStateMode.None);
+            // the order of the draw calls. The textures are not premultiplied, so NonPremultiplied
+            // blends them as alpha blending.
+            spriteBatch.Begin(SpriteSortMode.FrontToBack, BlendState.NonPremultiplied);
 
 
             switch (gameState)

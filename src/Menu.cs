@@ -644,7 +644,7 @@ namespace Blockey
                             skaterPos.X += 140;
 
                         }
-                        Color color = Color.White;
+                        color = Color.White;
 
                         switch (p)
                         {

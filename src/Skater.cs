@@ -141,7 +141,7 @@ namespace Blockey
             }
 
             // 1) get AI going
-            if (isMovingControlled() && BlockeyGame.difficulty != BlockeyGame.Difficulty.Title)
+            if (isMovingControlled() && BlockeyGame.difficulty != BlockeyGame.Difficulty.Practice)
             {
                 // change AI speed
                 if (teammate.isAI())
@@ -183,7 +183,7 @@ namespace Blockey
                 float distToTeammate = Math.Abs(skaterToPuck.Length());
                 float distToThisSkater = Math.Abs(((thisSkaterCenter) - (puckCenter)).Length());
                 // difficulty stuff
-                if (!thisman && !otherMan && BlockeyGame.difficulty != BlockeyGame.Difficulty.Title)
+                if (!thisman && !otherMan && BlockeyGame.difficulty != BlockeyGame.Difficulty.Practice)
                 {
                     // The 1.0 slack lets this skater count as closer on a near tie. If the
                     // teammate is down, this skater chases whatever the distances are.
@@ -356,11 +356,11 @@ namespace Blockey
                                 // example, a roll of 4 gives 1 + 9/10 = 1.9.
                                 float percentBonus = 1f + ((1f + (outOf10 * 2f)) / (float)10);
                                 // Lower difficulties skew the aim more often but by smaller
-                                // factors. Easy and Title skew 70% of shots by x1.1 to 2.9. Normal
+                                // factors. Easy and Practice skew 70% of shots by x1.1 to 2.9. Normal
                                 // skews 50% by x1.375 to 3.625. Hard skews 30% by x1.65 to 4.35.
                                 // Stretching Y then renormalizing turns the shot away from the
                                 // post line.
-                                if (BlockeyGame.difficulty == BlockeyGame.Difficulty.Easy || BlockeyGame.difficulty == BlockeyGame.Difficulty.Title)
+                                if (BlockeyGame.difficulty == BlockeyGame.Difficulty.Easy || BlockeyGame.difficulty == BlockeyGame.Difficulty.Practice)
                                 {
                                     if (outOf10 < 7)
                                     {
