@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -24,6 +25,8 @@ namespace Blockey.Tests
             TestGame game = new TestGame();
             keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             keys.Clear();
+            // A disposed game closes OpenAL; this opens it again for the next one.
+            typeof(SoundEffect).GetMethod("PlatformInitialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             game.RunOneFrame();
             return game;
         }
@@ -72,6 +75,28 @@ namespace Blockey.Tests
             Seconds(6);
             while (Get<int>(Menu, "currentSection") != 0)
                 Press(Keys.Enter);
+        }
+
+        /// <summary>Start Game with player 1 on the home side, then on through the intro to play.</summary>
+        public void ToPlay()
+        {
+            ToMainMenu();
+            Press(Keys.F);
+            Press(Keys.Left);
+            Press(Keys.Enter);
+            Seconds(12);
+            Assert.Equal(BlockeyGame.BlockeyState.Playing, Match.blockeyState);
+        }
+
+        public Skater[] Skaters { get { return Get<Skater[]>(Match, "skater"); } }
+        public Puck Puck { get { return Get<Puck>(Match, "puck"); } }
+
+        /// <summary>Runs the clock out and steps one frame.</summary>
+        public void EndPeriod()
+        {
+            Set(Match.stats, "minutes", 0f);
+            Set(Match.stats, "seconds", 0.01f);
+            Step(2);
         }
 
         protected override void Dispose(bool disposing)
