@@ -25,8 +25,7 @@ namespace Blockey.Tests
             TestGame game = new TestGame();
             keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             keys.Clear();
-            // A disposed game closes OpenAL; this opens it again for the next one.
-            typeof(SoundEffect).GetMethod("PlatformInitialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            OpenAudio();
             game.RunOneFrame();
             return game;
         }
@@ -62,11 +61,27 @@ namespace Blockey.Tests
             Step(15);
         }
 
-        public void Hold(Keys key, int frames)
+        public void Hold(int frames, params Keys[] held)
         {
-            keys.Add(key);
+            keys.AddRange(held);
             Step(frames);
-            keys.Remove(key);
+            foreach (Keys key in held)
+                keys.Remove(key);
+        }
+
+        /// <summary>The sound bank Game1 hands to the skaters, read without a window.</summary>
+        public static SoundBank BlockeyBank()
+        {
+            OpenAudio();
+            AudioEngine engine = new AudioEngine(@"Content\Audio\BlockeySounds.xgs");
+            new WaveBank(engine, @"Content\Audio\Game Bank.xwb");
+            return new SoundBank(engine, @"Content\Audio\Blockey Bank.xsb");
+        }
+
+        /// <summary>A disposed game closes OpenAL; this opens it again.</summary>
+        static void OpenAudio()
+        {
+            typeof(SoundEffect).GetMethod("PlatformInitialize", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
         }
 
         /// <summary>From a new game to the main menu's top section, signed in.</summary>
