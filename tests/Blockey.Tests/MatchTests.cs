@@ -13,10 +13,7 @@ namespace Blockey.Tests
         {
             using (TestGame game = TestGame.Start())
             {
-                game.ToMainMenu();
-                game.Press(Keys.F);
-                game.Press(Keys.Left);
-                game.Press(Keys.Enter);
+                game.StartMatch();
                 game.Seconds(1);
                 Assert.Equal(BlockeyGame.BlockeyState.Introduction, game.Match.blockeyState);
                 game.Seconds(7.5);

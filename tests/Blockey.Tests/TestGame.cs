@@ -92,13 +92,19 @@ namespace Blockey.Tests
                 Press(Keys.Enter);
         }
 
-        /// <summary>Start Game with player 1 on the home side, then on through the intro to play.</summary>
-        public void ToPlay()
+        /// <summary>Start Game with player 1 on the home side.</summary>
+        public void StartMatch()
         {
             ToMainMenu();
             Press(Keys.F);
             Press(Keys.Left);
             Press(Keys.Enter);
+        }
+
+        /// <summary>A new match, on through the intro to play.</summary>
+        public void ToPlay()
+        {
+            StartMatch();
             Seconds(12);
             Assert.Equal(BlockeyGame.BlockeyState.Playing, Match.blockeyState);
         }
