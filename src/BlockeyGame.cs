@@ -1026,7 +1026,7 @@ namespace Blockey
       }
 
       //see if it's supposed to be time for end music...
-      if (stats.getSeconds() < 8.0f && stats.getSeconds() > 7.9f && stats.getMinutes() <= 0.0f)
+      if (stats.getSeconds() < 8.0f && stats.getSeconds() > 7.9f && stats.getMinutes() <= 0.0f && musicCue.Name != "RockOnChicagoEnd")
       {
         if (musicCue.IsPlaying)
           musicCue.Pause();

@@ -173,8 +173,16 @@ namespace Blockey.Tests
             using (TestGame game = TestGame.Start())
             {
                 game.ToPlay();
+                TestGame.Set(game.Match.stats, "minutes", 0f);
+                TestGame.Set(game.Match.stats, "seconds", 7.99f);
+                game.Step();
+                Cue end = TestGame.Get<Cue>(game.Match, "musicCue");
+                Assert.Equal("RockOnChicagoEnd", end.Name);
                 game.Press(Keys.Enter);
                 Assert.Equal(BlockeyGame.BlockeyState.Paused, game.Match.blockeyState);
+                // The end music starts once and stays paused while the clock stands in its window.
+                Assert.Same(end, TestGame.Get<Cue>(game.Match, "musicCue"));
+                Assert.False(end.IsPlaying && !end.IsPaused);
                 game.Press(Keys.Down);
                 game.Press(Keys.F);
                 Assert.True(TestGame.Get<bool>(game.Match, "showControls"));
