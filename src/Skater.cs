@@ -301,9 +301,9 @@ namespace Blockey
                         // normalize direction (MUST BE AT VERY END)
                         Vector2 direc = getDirection();
                         // This runs after both the X and Y steps so diagonal chase speed matches
-                        // straight speed. If the direction is still zero here, Normalize yields
+                        // straight speed. A zero direction stays zero, as Normalize would make it
                         // NaN.
-                        direc.Normalize();
+                        if (direc != Vector2.Zero) direc.Normalize();
                         setDirection(direc);
                     }
 

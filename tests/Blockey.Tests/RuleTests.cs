@@ -34,6 +34,17 @@ namespace Blockey.Tests
                     Assert.Equal(diveSpeeds[d], goalie.getSpeed());
                     Assert.True(goalie.isDiving());
                 }
+
+                // Level with the puck in X and far from the teammate carrying it, a skater with no
+                // direction keeps none.
+                Skater skaterBeside = new Skater(2, false);
+                Skater carrier = new Skater(3, false);
+                carrier.setPosition(150, 240);
+                Puck carried = new Puck();
+                carried.setPosition(170, 300);
+                carried.setControllingSkaterID(3);
+                skaterBeside.getAI(carrier, carried, new Goalie(true));
+                Assert.Equal(Vector2.Zero, skaterBeside.getDirection());
             }
             finally
             {
