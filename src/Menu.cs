@@ -130,7 +130,7 @@ namespace Blockey
 
             Random rand = new Random();
 
-            quotes = new string[130];
+            quotes = new string[132];
             quotes[0] = "Press A to ask me ANYTHING";
             quotes[1] = "My favorite bassist...Melissa Auf Der Bear, of course.";
             quotes[2] = "We all want to please the bear!";
@@ -250,8 +250,8 @@ namespace Blockey
             quotes[116] = "Bears...now with 50% more ROAR.";
             quotes[117] = "Trouble scoring? Just don't pick a side and let the CPU play! Everyone wins!";
             quotes[118] = "Ref abuse is not a crime...thank goodness.";
-            quotes[118] = "Penalty box? What's that?";
-            quotes[118] = "Don't forget to pass...nobody likes a blockhog.";
+            quotes[130] = "Penalty box? What's that?";
+            quotes[131] = "Don't forget to pass...nobody likes a blockhog.";
             quotes[119] = "Consider it approved by the Bear.";
             quotes[120] = "If you score on a shot that banks off the boards, feel free to gloat";
             quotes[121] = "Board passes are a great way to confuse your opponent while looking cool";
@@ -297,10 +297,9 @@ namespace Blockey
 
             for (int j = 0; j < 4; j++)
             {
-                previousGPS[j] = GamePad.GetState((PlayerIndex)j);
+                previousGPS[j] = gps[j];
                 gps[j] = GamePad.GetState((PlayerIndex)j);
             }
-                previousGPS = gps;
                 previousKBS = kbs;
 
                 if (menuState == MenuState.OpeningScene)
@@ -1355,10 +1354,9 @@ namespace Blockey
                 if(up || down)
                 {
                     GamePadThumbSticks zs = newGPS.ThumbSticks;
-                    GamePadThumbSticks gs;
                     // Like the button overload, this only reacts to a held stick after the 0.2 s
-                    // delay. The direction sign is read from gps[i].
-                    if ((Math.Abs(zs.Left.Y) > 0.7f && moveDelay > 0.2) && ((up && (gs = gps[i].ThumbSticks).Left.Y > 0f) || down && (gs = gps[i].ThumbSticks).Left.Y < 0f))
+                    // delay. The direction sign is read from the same pad.
+                    if ((Math.Abs(zs.Left.Y) > 0.7f && moveDelay > 0.2) && ((up && zs.Left.Y > 0f) || down && zs.Left.Y < 0f))
                     {
                             moveDelay = 0;
                             return true;
@@ -1367,8 +1365,7 @@ namespace Blockey
                 else
                 {
                     GamePadThumbSticks zs = newGPS.ThumbSticks;
-                    GamePadThumbSticks gs;
-                    if ((Math.Abs(zs.Left.X) > 0.7f && moveDelay > 0.2) && ((right && (gs = gps[i].ThumbSticks).Left.X > 0f) || (left && (gs = gps[i].ThumbSticks).Left.X < 0f)))
+                    if ((Math.Abs(zs.Left.X) > 0.7f && moveDelay > 0.2) && ((right && zs.Left.X > 0f) || (left && zs.Left.X < 0f)))
                     {
                             moveDelay = 0f;
                             return true;
