@@ -250,8 +250,7 @@ namespace Blockey
                 {
                     setSpeed(getSpeed());
                 }
-                // newDirection is changed after setDirection has been called, so these lines do
-                // not affect the puck.
+                // A diving goalie sends the puck off harder, up or down with the dive.
                 if (goalie.isDiving())
                 {
                     if (goalie.isOnHomeTeam())
@@ -270,6 +269,7 @@ namespace Blockey
                     {
                         newDirection.Y = Math.Abs(newDirection.Y);
                     }
+                    setDirection(newDirection);
                 }
                 // isSavingPuck stays true while the puck touches, so one contact counts as one
                 // save.
