@@ -628,7 +628,7 @@ namespace Blockey
                     buttonText = "" + BlockeyGame.difficulty;
                     sb.DrawString(font, buttonText, new Vector2(xPos - (font.MeasureString(buttonText).X / 2 * 0.5f), 225), Color.White, 0, Vector2.Zero, 0.5f, SpriteEffects.None, 0.98f);
 
-                    PlayerIndex playerIndex = (PlayerIndex)0;
+                    PlayerIndex playerIndex = PlayerIndex.One;
                     for (int p = 0; p < 4; p++)
                     {
                         // Rows are 60 px apart per player. Home moves the skater 150 px left and
@@ -854,7 +854,7 @@ namespace Blockey
                         float stringMeasure = font.MeasureString(lines[l]).X * quoteScale;
                         position.X = screenWidth / 2 - (stringMeasure / 2);
                         sb.DrawString(font, lines[l], position, Color.Black, 0, Vector2.Zero, quoteScale, SpriteEffects.None, 0.96f);
-                        position.Y += 60; ;
+                        position.Y += 60;
                     }
                 }
                 else
@@ -1264,7 +1264,7 @@ namespace Blockey
         private bool pushedKey(Buttons button, Keys key)
         {
             int i = 0;
-            for (PlayerIndex playerIndex = (PlayerIndex)0; playerIndex <= (PlayerIndex)3; playerIndex = (PlayerIndex)((int)playerIndex + 1))
+            for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
             {
                 // An input counts on the frame it goes down, or repeatedly while held once 0.2 s
                 // has passed. The pad is checked before the keyboard on each pass, and the first
@@ -1311,15 +1311,14 @@ namespace Blockey
         private bool pushedStick(bool up, bool down, bool left, bool right)
         {
             int i = 0;
-            for (PlayerIndex playerIndex = (PlayerIndex)0; playerIndex <= (PlayerIndex)3; playerIndex = (PlayerIndex)((int)playerIndex + 1))
+            for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
             {
                 if (up || down)
                 {
                     GamePadThumbSticks ps = previousGPS[i].ThumbSticks;
-                    GamePadThumbSticks gs;
                     // The stick must pass 0.7 on an axis to count. The sign of the axis then
                     // decides up or down.
-                    if (((Math.Abs(ps.Left.Y) <= 0.7f && Math.Abs((gs = gps[i].ThumbSticks).Left.Y) > 0.7f) || (Math.Abs((gs = gps[i].ThumbSticks).Left.Y) > 0.7f && moveDelay > 0.2)))
+                    if (((Math.Abs(ps.Left.Y) <= 0.7f && Math.Abs(gps[i].ThumbSticks.Left.Y) > 0.7f) || (Math.Abs(gps[i].ThumbSticks.Left.Y) > 0.7f && moveDelay > 0.2)))
                     {
                         if ((up && gps[i].ThumbSticks.Left.Y > 0f) || down && gps[i].ThumbSticks.Left.Y < 0f)
                         {
@@ -1331,8 +1330,7 @@ namespace Blockey
                 else
                 {
                     GamePadThumbSticks bs = previousGPS[i].ThumbSticks;
-                    GamePadThumbSticks gs;
-                    if ((Math.Abs(bs.Left.X) <= 0.7f && Math.Abs((gs = gps[i].ThumbSticks).Left.X) > 0.7f) || (Math.Abs((gs = gps[i].ThumbSticks).Left.X) > 0.7f && moveDelay > 0.2))
+                    if ((Math.Abs(bs.Left.X) <= 0.7f && Math.Abs(gps[i].ThumbSticks.Left.X) > 0.7f) || (Math.Abs(gps[i].ThumbSticks.Left.X) > 0.7f && moveDelay > 0.2))
                     {
                         if ((up && gps[i].ThumbSticks.Left.X > 0f) || (down && gps[i].ThumbSticks.Left.X < 0f))
                         {
@@ -1349,7 +1347,7 @@ namespace Blockey
         private bool pushedStick(bool up, bool down, bool left, bool right, GamePadState newGPS)
         {
             int i = 0;
-            for (PlayerIndex playerIndex = (PlayerIndex)0; playerIndex <= (PlayerIndex)3; playerIndex = (PlayerIndex)((int)playerIndex + 1))
+            for (PlayerIndex playerIndex = PlayerIndex.One; playerIndex <= PlayerIndex.Four; playerIndex++)
             {
                 if(up || down)
                 {

@@ -109,12 +109,12 @@ namespace Blockey
             setCollisionRect();
             if (owner.stickIsOnLeft())
             {
-                setPosition(owner.getPosition() + new Vector2((float)(owner.getWidth() / 2), owner.getHeight()) +
+                setPosition(owner.getPosition() + new Vector2(owner.getWidth() / 2, owner.getHeight()) +
                                                 new Vector2(-60, -20));
             }
             else
             {
-                setPosition(owner.getPosition() + new Vector2((float)(owner.getWidth() / 2), owner.getHeight()) +
+                setPosition(owner.getPosition() + new Vector2(owner.getWidth() / 2, owner.getHeight()) +
                                                 new Vector2(20, -20));
             }
         }

@@ -354,7 +354,7 @@ namespace Blockey
                                 int outOf10 = ran.Next(10);   // difficult where it is 
                                 // outOf10 is 0 to 9, so percentBonus runs from 1.1 to 2.9. For
                                 // example, a roll of 4 gives 1 + 9/10 = 1.9.
-                                float percentBonus = 1f + ((1f + (outOf10 * 2f)) / (float)10);
+                                float percentBonus = 1f + ((1f + (outOf10 * 2f)) / 10f);
                                 // Lower difficulties skew the aim more often but by smaller
                                 // factors. Easy and Practice skew 70% of shots by x1.1 to 2.9. Normal
                                 // skews 50% by x1.375 to 3.625. Hard skews 30% by x1.65 to 4.35.
