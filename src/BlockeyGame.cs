@@ -462,9 +462,8 @@ namespace Blockey
 
             stats.updateStatTimers(gameTime);
 
-            // This is pi/60 radians per update, so the goal lights make a full turn every 120
-            // updates.
-            stats.goalLights += 0.05235987755982988f;
+            // At pi/60 radians per update the goal lights make a full turn every 120 updates.
+            stats.goalLights += (float)Math.PI / 60.0f;
 
             //skater ai gets IDLE
             for (int i = 0; i < 4; i++)
@@ -1700,8 +1699,8 @@ namespace Blockey
       }
       sb.Draw(blackSquareTexture, new Rectangle(0, 0, screenWidth, screenHeight), null, color, 0.0f, Vector2.Zero, SpriteEffects.None, 0.95f);
 
-      leftRadians += 0.05235987755982988;
-      rightRadians -= 0.05235987755982988;
+      leftRadians += Math.PI / 60.0;
+      rightRadians -= Math.PI / 60.0;
 
       Rectangle lite = new Rectangle(0, 0, 50, 50);
       lite.X = (int)(150.0f * (float)Math.Cos(leftRadians) - 300);

@@ -104,7 +104,7 @@ namespace Blockey
                             // Diagonal key input sums to length about 1.414; multiplying by 0.785
                             // gives about 1.11. Diagonals stay slightly faster than one axis, but
                             // much less than 1.414. This only applies when the left stick is idle.
-                            input *= 0.7853982f;
+                            input *= MathHelper.PiOver4;
                         }
                     }
 
