@@ -34,9 +34,9 @@ namespace Blockey
         }
 
         /// <summary>
-        /// Despite the name, stores the current holder as the last holder.
+        /// Stores the current holder as the last holder.
         /// </summary>
-        public void setControllingSkaterID()
+        public void setLastControllingSkaterID()
         {
             lastControllingSkaterID = controllingSkaterID;
         }
