@@ -1592,25 +1592,25 @@ namespace Blockey
       ypos = 140;
       int off = 76;
       str = stats.getHomeScore().ToString();
-      Vector2 dexter = font.MeasureString(str);
+      Vector2 textSize = font.MeasureString(str);
       // Two-digit scores shift 20 to the right to stay centred in the box.
       if (stats.getHomeScore() >= 10)
       {
         xpos += 20;
       }
-      Vector2 isAt = new Vector2(xpos + (off / 2) - (dexter.X / 2), ypos);
-      sb.DrawString(scoreboardFont, str, camera.Transform(isAt - dexter / 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, rink.getZPosition() + 0.06f);
+      Vector2 isAt = new Vector2(xpos + (off / 2) - (textSize.X / 2), ypos);
+      sb.DrawString(scoreboardFont, str, camera.Transform(isAt - textSize / 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, rink.getZPosition() + 0.06f);
 
       str = stats.getAwayScore().ToString();
-      dexter = font.MeasureString(str);
+      textSize = font.MeasureString(str);
       xpos = 146 - off;
       if (stats.getAwayScore() >= 10)
       {
         xpos += 20;
       }
-      isAt = new Vector2(xpos + (off / 2) - (dexter.X / 2), ypos);
+      isAt = new Vector2(xpos + (off / 2) - (textSize.X / 2), ypos);
 
-      sb.DrawString(scoreboardFont, str, camera.Transform(isAt - dexter / 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, rink.getZPosition() + 0.06f);
+      sb.DrawString(scoreboardFont, str, camera.Transform(isAt - textSize / 2), Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, rink.getZPosition() + 0.06f);
     }
     //LIGHT BIENE
     private void drawGoalLights(SpriteBatch sb)
@@ -1620,17 +1620,17 @@ namespace Blockey
       if (stats.lastGoal == 0)
       {
 
-        Color ativan = Color.Red;
-        ativan.A = 120;
+        Color lightColor = Color.Red;
+        lightColor.A = 120;
 
-        sb.Draw(blackSquareTexture, camera.Transform(new Vector2(750 - 15, 500)), null, ativan, stats.goalLights, new Vector2(100, 100), new Vector2(5.0f, 0.5f), SpriteEffects.None, goal[0].getZPosition() + 0.01f);
+        sb.Draw(blackSquareTexture, camera.Transform(new Vector2(750 - 15, 500)), null, lightColor, stats.goalLights, new Vector2(100, 100), new Vector2(5.0f, 0.5f), SpriteEffects.None, goal[0].getZPosition() + 0.01f);
       }
       if (stats.lastGoal == 1)
       {
-        Color ativan = Color.Red;
-        ativan.A = 120;
+        Color lightColor = Color.Red;
+        lightColor.A = 120;
 
-        sb.Draw(blackSquareTexture, camera.Transform(new Vector2(-750 + 15, 500)), null, ativan, stats.goalLights, new Vector2(100, 100), new Vector2(5.0f, 0.5f), SpriteEffects.None, goal[0].getZPosition() + 0.01f);
+        sb.Draw(blackSquareTexture, camera.Transform(new Vector2(-750 + 15, 500)), null, lightColor, stats.goalLights, new Vector2(100, 100), new Vector2(5.0f, 0.5f), SpriteEffects.None, goal[0].getZPosition() + 0.01f);
       }
     }
 
@@ -1787,7 +1787,7 @@ namespace Blockey
 
       Rectangle textBlock = new Rectangle(0, 600, screenWidth, (int)font.MeasureString(scoringTeamName).Y);
 
-      Vector2 tome = new Vector2(xScore - font.MeasureString(scoringTeamName).X + 25, textBlock.Y);
+      Vector2 namePosition = new Vector2(xScore - font.MeasureString(scoringTeamName).X + 25, textBlock.Y);
 
       // The score banner slides in 30 per update between 0.5 and 2.0 s of the goal phase, holds,
       // then slides back out after 2.5 s. It is clamped at 0.
@@ -1796,13 +1796,13 @@ namespace Blockey
       else if (scoreTimer > 2.5f)
         xScore -= 30;
 
-      Vector2 scoreTome = new Vector2(screenWidth - xScore + 75, tome.Y);
+      Vector2 scorePosition = new Vector2(screenWidth - xScore + 75, namePosition.Y);
 
       sb.Draw(blackSquareTexture, new Rectangle(0, textBlock.Y - 10, screenWidth, 10), null, Color.Black, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
       sb.Draw(blackSquareTexture, new Rectangle(0, textBlock.Y + textBlock.Height, screenWidth, 10), null, Color.Black, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
       sb.Draw(blackSquareTexture, textBlock, null, scoringTeamColor, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
-      sb.DrawString(font, scoringTeamName, tome, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
-      sb.DrawString(font, scoringTeamScore.ToString(), scoreTome, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
+      sb.DrawString(font, scoringTeamName, namePosition, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
+      sb.DrawString(font, scoringTeamScore.ToString(), scorePosition, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
 
       if (xScore <= 0)
         xScore = 0;
@@ -1832,14 +1832,14 @@ namespace Blockey
 
         // The winner banner scrolls 5 per update and restarts from the left once fully past the
         // right edge.
-        Vector2 tome = new Vector2(xScore - font.MeasureString(message).X + 25, textBlock.Y);
+        Vector2 messagePosition = new Vector2(xScore - font.MeasureString(message).X + 25, textBlock.Y);
 
         xScore += 5;
 
         sb.Draw(blackSquareTexture, new Rectangle(0, textBlock.Y - 10, screenWidth, 10), null, Color.Black, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
         sb.Draw(blackSquareTexture, new Rectangle(0, textBlock.Y + textBlock.Height, screenWidth, 10), null, Color.Black, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
         sb.Draw(blackSquareTexture, textBlock, null, color, 0.0f, Vector2.Zero, SpriteEffects.None, 0.98f);
-        sb.DrawString(font, message, tome, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
+        sb.DrawString(font, message, messagePosition, Color.Black, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 0.99f);
 
         if (xScore >= screenWidth + (int)font.MeasureString(message).X)
           xScore = 0;
@@ -1869,15 +1869,15 @@ namespace Blockey
 
         drawStats(sb);
 
-        int butnY = screenWidth / 2 - 90;
+        int buttonX = screenWidth / 2 - 90;
 
-        sb.Draw(buttonTexture, new Rectangle(butnY, 130, 50, 50), new Rectangle(80, 0, 70, 70), Color.White, 0.0f, Vector2.Zero, SpriteEffects.None, 0.99f);
-        sb.DrawString(font, "Exit", new Vector2(butnY + 90, 130), Color.White, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 0.99f);
+        sb.Draw(buttonTexture, new Rectangle(buttonX, 130, 50, 50), new Rectangle(80, 0, 70, 70), Color.White, 0.0f, Vector2.Zero, SpriteEffects.None, 0.99f);
+        sb.DrawString(font, "Exit", new Vector2(buttonX + 90, 130), Color.White, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 0.99f);
 
-        butnY -= 50;
+        buttonX -= 50;
 
-        sb.Draw(buttonTexture, new Rectangle(butnY, 180, 50, 50), new Rectangle(286, 0, 70, 70), Color.White, 0.0f, Vector2.Zero, SpriteEffects.None, 0.99f);
-        sb.DrawString(font, "Rematch", new Vector2(butnY + 90, 180), Color.White, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 0.99f);
+        sb.Draw(buttonTexture, new Rectangle(buttonX, 180, 50, 50), new Rectangle(286, 0, 70, 70), Color.White, 0.0f, Vector2.Zero, SpriteEffects.None, 0.99f);
+        sb.DrawString(font, "Rematch", new Vector2(buttonX + 90, 180), Color.White, 0.0f, Vector2.Zero, 0.65f, SpriteEffects.None, 0.99f);
       }
     }
 
@@ -2022,12 +2022,12 @@ namespace Blockey
       // Face-off spots are random. Home skaters go to x -200..-240 and away skaters to x 150..190,
       // with y 360..555.
       Random rand = new Random();
-      int oneY = 40;
-      int fourY = 40;
+      int homeRow = 40;
+      int awayRow = 40;
 
       for (int i = 0; i < 4; i++)
       {
-        int dexter = rand.Next(40);
+        int row = rand.Next(40);
         int lane = rand.Next(5);
 
         if (skater[i].isOnHomeTeam())
@@ -2035,26 +2035,26 @@ namespace Blockey
           // Teammates are redrawn until their rows differ by at least 10 steps, which is 50 units
           // of y. The start value of 40 also rules out rows 31..39 for the first skater of each
           // team.
-          while (Math.Abs((dexter - oneY)) < 10)
+          while (Math.Abs((row - homeRow)) < 10)
           {
-            dexter = rand.Next(40);
+            row = rand.Next(40);
           }
-          oneY = dexter;
+          homeRow = row;
 
-          skater[i].setPosition(-200 - (lane * 10), 300 + (dexter * 5) + 60);
+          skater[i].setPosition(-200 - (lane * 10), 300 + (row * 5) + 60);
           skater[i].setDirection(1, 0);
           skater[i].setFaceDirection(Person.FaceDirection.Right);
           skater[i].point = 1;
         }
         else
         {
-          while (Math.Abs((dexter - fourY)) < 10)
+          while (Math.Abs((row - awayRow)) < 10)
           {
-            dexter = rand.Next(40);
+            row = rand.Next(40);
           }
-          fourY = dexter;
+          awayRow = row;
 
-          skater[i].setPosition(150 + (lane * 10), 300 + (dexter * 5) + 60);
+          skater[i].setPosition(150 + (lane * 10), 300 + (row * 5) + 60);
           skater[i].setDirection(-1, 0);
           skater[i].setFaceDirection(Person.FaceDirection.Left);
           skater[i].point = 4;

@@ -67,7 +67,7 @@ namespace Blockey
 
         public Texture2D bearTexture;
         float bearTimer;
-        float bearPatty = 15.0f;
+        float pattySpeed = 15.0f;
         int patty;
         float pattyRotate;
 
@@ -1510,13 +1510,13 @@ namespace Blockey
                     // then falls back with speed rising again.
                     if (bearTimer < 1.25)
                     {
-                        patty += (int)bearPatty;
-                        bearPatty -= 0.3f;
+                        patty += (int)pattySpeed;
+                        pattySpeed -= 0.3f;
                     }
                     else
                     {
-                        patty -= (int)bearPatty;
-                        bearPatty += 0.3f;
+                        patty -= (int)pattySpeed;
+                        pattySpeed += 0.3f;
                     }
                     // Once the patty drops below the grill it lands flat and stops spinning.
                     if (patty < 0)

@@ -206,18 +206,18 @@ namespace Blockey
                             }
                         }
                         // go towards puck
-                        Vector2 dunk = thisSkaterCenter - puckCenter;
+                        Vector2 toPuck = thisSkaterCenter - puckCenter;
                         // When the skater and puck centers coincide, the zero vector normalizes to
                         // NaN. The NaN check below replaces it with straight up.
-                        dunk.Normalize();
-                        // dunk points from the puck to the skater, so it is flipped to point
+                        toPuck.Normalize();
+                        // toPuck points from the puck to the skater, so it is flipped to point
                         // toward the puck.
-                        dunk *= (-1);
-                        if (Single.IsNaN(dunk.X) || Single.IsNaN(dunk.Y))
+                        toPuck *= (-1);
+                        if (Single.IsNaN(toPuck.X) || Single.IsNaN(toPuck.Y))
                         {
-                            dunk = new Vector2(0, -1);
+                            toPuck = new Vector2(0, -1);
                         }
-                        setDirection(dunk);
+                        setDirection(toPuck);
                     }
                     else
                     {
