@@ -42,6 +42,9 @@ namespace Blockey.Tests
                     Assert.True(player.getPosition().X > x + 40);
 
                     game.Step(5);
+                    // Away from its random face-off spot, the teammate can neither take the pass
+                    // at once nor take the hit below.
+                    skaters[1].setPosition(-400, 600);
                     puck.setControllingSkaterID(0);
                     game.Step();
                     Vector2 toMate = Vector2.Normalize(skaters[1].getPosition() - player.getPosition());
